@@ -130,7 +130,7 @@ namespace WPFExcelReport
                 {
                     setUI = m_Data.ImportDataTable(setUI, dt);
                 }
-                string name = "纱线库存表" + DateTime.Today.ToShortDateString();
+                string name = "纱线库存表" + DateTime.Today.ToShortDateString().Replace("/", "-");
                 string filePath = "C:\\obvezo.w\\Report\\Warehouse\\" + name + ".xlsx";
                 ExportDLL.CollectionRenderProperties.ExportTo((DataTable)setUI.Tables["YARN_INVENTORY"], ExportDLL.ExportToFormat.Excel, filePath);
                 System.Diagnostics.Process.Start("EXCEL.EXE", filePath);
@@ -139,6 +139,8 @@ namespace WPFExcelReport
             catch (Exception ex)
             {
                 Tracer.Error(ex.StackTrace, ex);
+                MessageBox.Show(ex.Message);
+                Yarn_Inventory.Visibility = System.Windows.Visibility.Visible;
             }
         }
         private void Weaving_Click(object sender, RoutedEventArgs e)
