@@ -72,7 +72,6 @@ namespace WPFExcelReport
                     ds.Tables[0].TableName = "YARN_INVENTORY";
                 }
                 Byte[] byteArry;
-                String str;
                 foreach (DataRow dr in ds.Tables["YARN_INVENTORY"].Rows)
                 {
                     foreach (DataColumn dc in ds.Tables["YARN_INVENTORY"].Columns)
@@ -80,14 +79,12 @@ namespace WPFExcelReport
                         if (dc.ColumnName == "BEZ")
                         {                           
                             byteArry = System.Text.Encoding.GetEncoding("ISO-8859-1").GetBytes(dr[dc.ColumnName].ToString().Trim());
-                            str = System.Text.Encoding.GetEncoding("gb2312").GetString(byteArry);
-                            dr[dc.ColumnName] = str;
+                            dr[dc.ColumnName] = System.Text.Encoding.GetEncoding("gb2312").GetString(byteArry);
                         }
                         if (dc.ColumnName == "SUPPLIER")
                         {
                             byteArry = System.Text.Encoding.GetEncoding("ISO-8859-1").GetBytes(dr[dc.ColumnName].ToString().Trim());
-                            str = System.Text.Encoding.GetEncoding("gb2312").GetString(byteArry);
-                            dr[dc.ColumnName] = str;
+                            dr[dc.ColumnName] = System.Text.Encoding.GetEncoding("gb2312").GetString(byteArry);
                         }
                     }
                 }
