@@ -129,7 +129,7 @@ namespace WPFExcelReport
                 }
                 string name = "纱线库存表" + DateTime.Today.ToShortDateString().Replace("/", "-");
                 string filePath = "C:\\obvezo.w\\Report\\Warehouse\\" + name + ".xlsx";
-                ExportDLL.CollectionRenderProperties.ExportTo((DataTable)setUI.Tables["YARN_INVENTORY"], ExportDLL.ExportToFormat.Excel, filePath);
+                ExportDLL.CollectionRenderProperties.ExportTo(setUI.Tables["YARN_INVENTORY"], ExportDLL.ExportToFormat.Excel, filePath);
                 System.Diagnostics.Process.Start("EXCEL.EXE", filePath);
                 Yarn_Inventory.Visibility = System.Windows.Visibility.Visible;
             }
